@@ -9,7 +9,7 @@ namespace TorleZo {
         private List<string> pngfiles_;
         private string moviefiles_;
         private bool progressing_;
-        private ProgressDialog progressDialog_;
+        private ProgressForm progressDialog_;
         private ProgressForm progressForm_;
         private System.Timers.Timer timer_;
         private Task task_;
@@ -241,7 +241,7 @@ namespace TorleZo {
         }
 
         private void SameFPSCheckBox_CheckedChanged(object sender, EventArgs e) {
-
+            UpdateFPSSlider();
         }
 
         private void FileNameIs10msCheckBox_CheckedChanged(object sender, EventArgs e) {
