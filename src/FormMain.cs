@@ -72,9 +72,11 @@ namespace TorleZo {
                 progressForm_.UpdateProgress(converter_.step, converter_.totalStep,
                                              converter_.progress, converter_.total);
                 // The cancel flag is copied on every tick, so the converter sees a cancel within
-                // about one second.
+                // about one second. The dialog closes only once the worker has stopped, so no new
+                // run can delete the handle it still uses.
                 converter_.cancel = progressForm_.Canceled;
                 if(progressForm_.Canceled) {
+                    task_.Wait();
                     progressForm_.CloseAsync();
                     timer_.Stop();
                 }
@@ -91,9 +93,10 @@ namespace TorleZo {
             string[] filenames
                     = (string[])e.Data.GetData(DataFormats.FileDrop);
 
-            // Only the first dropped path is used, and any path that is not a folder is treated as
-            // a movie.
-            string filename = filenames[0];
+            // Only the first dropped path that DragEnter accepts is used, and any path that is not
+            // a folder is treated as a movie.
+            string filename = Array.Find(filenames, name => System.IO.Directory.Exists(name)
+                || name.ToLower().EndsWith(".mp4") || name.ToLower().EndsWith(".wmv"));
             if(System.IO.Directory.Exists(filename)) {
                 handleFiles(filename);
             } else {
@@ -108,8 +111,9 @@ namespace TorleZo {
             string[] files = System.IO.Directory.GetFiles(dir);
             StringComparer c = StringComparer.OrdinalIgnoreCase;
             Array.Sort(files, c);
-            // The list is rebuilt on each drop. An empty list still enables Start, and
-            // StartButton_Click then falls back to the movie path.
+            // The list is rebuilt on each drop and replaces an earlier movie. An empty list still
+            // enables Start, and the conversion then has no input.
+            moviefiles_ = null;
             pngfiles_ = new List<string>();
             foreach(string file in files) {
                 if(System.IO.File.GetAttributes(file) != System.IO.FileAttributes.Directory) {
@@ -133,6 +137,7 @@ namespace TorleZo {
         private void handleMovieFile(string file) {
             this.Text = "TorleZo - " + file;
             moviefiles_ = file;
+            pngfiles_ = null;
             EnableConvert();
         }
 

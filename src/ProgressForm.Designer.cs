@@ -58,6 +58,7 @@ namespace TorleZo
             this.Controls.Add(this.ProgressBar);
             this.Name = "ProgressForm";
             this.Text = "変換中";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ProgressForm_FormClosing);
             this.ResumeLayout(false);
 
         }

@@ -5,6 +5,8 @@ namespace TorleZo
 {
     public partial class ProgressForm : Form
     {
+        private bool closing_;
+
         public ProgressForm() {
             InitializeComponent();
         }
@@ -17,6 +19,7 @@ namespace TorleZo
         public void Reset() {
             ProgressBar.Value = 0;
             Canceled = false;
+            closing_ = false;
         }
 
         /// <summary>
@@ -41,6 +44,7 @@ namespace TorleZo
         public void CloseAsync() {
             if(IsHandleCreated) {
                 BeginInvoke((MethodInvoker)delegate {
+                    closing_ = true;
                     Close();
                 });
             }
@@ -48,6 +52,17 @@ namespace TorleZo
 
         private void CancelButton_Click(object sender, EventArgs e) {
             Canceled = true;
+        }
+
+        /// <summary>
+        /// Closing by hand cancels like the button: the dialog stays until CloseAsync, once the
+        /// conversion has stopped.
+        /// </summary>
+        private void ProgressForm_FormClosing(object sender, FormClosingEventArgs e) {
+            if(e.CloseReason == CloseReason.UserClosing && !closing_) {
+                Canceled = true;
+                e.Cancel = true;
+            }
         }
     }
 }

@@ -63,11 +63,15 @@ namespace TorleZo.Tests {
             }
             Assert.Equal(expected, (List<string>)Field(form_, "pngfiles_"));
             Assert.True(((Button)Field(form_, "StartButton")).Enabled);
-            Directory.Delete(dir, true);
 
             Call("FormMain_DragDrop", form_, Drop("/videos/clip.mp4"));
             Assert.Equal("TorleZo - /videos/clip.mp4", form_.Text);
             Assert.Equal("/videos/clip.mp4", Field(form_, "moviefiles_"));
+            Assert.Null(Field(form_, "pngfiles_"));
+
+            Call("FormMain_DragDrop", form_, Drop(dir));
+            Assert.Null(Field(form_, "moviefiles_"));
+            Directory.Delete(dir, true);
         }
 
         [Fact]
@@ -81,12 +85,21 @@ namespace TorleZo.Tests {
             Assert.True(slider.Enabled && label.Enabled);
         }
 
-        [Fact]
-        public void CancelInProgressDialogEndsIt() {
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CancelInProgressDialogEndsItOnceTheWorkerStops(bool closedByHand) {
             var dialog = (ProgressForm)Field(form_, "progressForm_");
             var bar = (ProgressBar)Field(dialog, "ProgressBar");
+            bool stopped = false;
             typeof(FormMain).GetField("task_", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(form_, new TaskCompletionSource<bool>().Task);
+                .SetValue(form_, Task.Run(() => {
+                    while(!dialog.Canceled) {
+                        Thread.Sleep(10);
+                    }
+                    Thread.Sleep(300);
+                    stopped = true;
+                }));
             int value = -1, maximum = -1;
             bool timedOut = false;
             dialog.Shown += (sender, e) => {
@@ -94,7 +107,11 @@ namespace TorleZo.Tests {
                 dialog.BeginInvoke((MethodInvoker)delegate {
                     value = bar.Value;
                     maximum = bar.Maximum;
-                    ((Button)Field(dialog, "CancelButton")).PerformClick();
+                    if(closedByHand) {
+                        dialog.Close();
+                    } else {
+                        ((Button)Field(dialog, "CancelButton")).PerformClick();
+                    }
                     ThreadPool.QueueUserWorkItem(state => form_.Period(null, null));
                 });
             };
@@ -106,6 +123,7 @@ namespace TorleZo.Tests {
                 dialog.ShowDialog();
             }
             Assert.False(timedOut);
+            Assert.True(stopped);
             Assert.Equal(15, value);
             Assert.Equal(20, maximum);
             Assert.True(dialog.Canceled);
