@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace TorleZo {
     public partial class FormMain : Form {
         private MovieToGif converter_;
-        private List<string> pngfiles_;
-        private string moviefiles_;
+        private List<string> imagefiles_;
+        private string moviefile_;
         private bool progressing_;
         private ProgressForm progressDialog_;
         private ProgressForm progressForm_;
@@ -23,8 +23,8 @@ namespace TorleZo {
             timer_.Interval = 1000;
             timer_.AutoReset = true;
             converter_ = new MovieToGif();
-            pngfiles_ = null;
-            moviefiles_ = null;
+            imagefiles_ = null;
+            moviefile_ = null;
             progressing_ = false;
         }
 
@@ -113,8 +113,8 @@ namespace TorleZo {
             Array.Sort(files, c);
             // The list is rebuilt on each drop and replaces an earlier movie. An empty list still
             // enables Start, and the conversion then has no input.
-            moviefiles_ = null;
-            pngfiles_ = new List<string>();
+            moviefile_ = null;
+            imagefiles_ = new List<string>();
             foreach(string file in files) {
                 if(System.IO.File.GetAttributes(file) != System.IO.FileAttributes.Directory) {
                     int extindex = file.LastIndexOf(".");
@@ -125,7 +125,7 @@ namespace TorleZo {
                         // skipped.
                         if(ext.Equals(".png") || ext.Equals(".jpg")
                         || ext.Equals(".tiff") || ext.Equals(".bmp")) {
-                            pngfiles_.Add(file);
+                            imagefiles_.Add(file);
                         }
                     }
                 } 
@@ -136,8 +136,8 @@ namespace TorleZo {
 
         private void handleMovieFile(string file) {
             this.Text = "TorleZo - " + file;
-            moviefiles_ = file;
-            pngfiles_ = null;
+            moviefile_ = file;
+            imagefiles_ = null;
             EnableConvert();
         }
 
@@ -176,12 +176,12 @@ namespace TorleZo {
             converter_.inputFPS = keepFPS;
 
             // Folder images take precedence over a movie when both are set.
-            if(pngfiles_ != null && pngfiles_.Count > 0) {
-                foreach(string file in pngfiles_) {
+            if(imagefiles_ != null && imagefiles_.Count > 0) {
+                foreach(string file in imagefiles_) {
                     converter_.addInputFile(file);
                 }
-            } else if(moviefiles_ != null) {
-                converter_.addInputFile(moviefiles_);
+            } else if(moviefile_ != null) {
+                converter_.addInputFile(moviefile_);
             }
 
             if(GifSaveFileDialog.ShowDialog() == DialogResult.OK) {
@@ -207,8 +207,8 @@ namespace TorleZo {
 
         private void ExitConvert() {
             progressing_ = false;
-            moviefiles_ = null;
-            pngfiles_ = null;
+            moviefile_ = null;
+            imagefiles_ = null;
             this.Text = "TorleZo";
             StartButton.Enabled = false;
         }

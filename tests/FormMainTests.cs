@@ -61,16 +61,16 @@ namespace TorleZo.Tests {
             foreach(string name in new string[] { "A.tiff", "b.png", "c.bmp", "d.jpg" }) {
                 expected.Add(Path.Combine(dir, name));
             }
-            Assert.Equal(expected, (List<string>)Field(form_, "pngfiles_"));
+            Assert.Equal(expected, (List<string>)Field(form_, "imagefiles_"));
             Assert.True(((Button)Field(form_, "StartButton")).Enabled);
 
             Call("FormMain_DragDrop", form_, Drop("/videos/clip.mp4"));
             Assert.Equal("TorleZo - /videos/clip.mp4", form_.Text);
-            Assert.Equal("/videos/clip.mp4", Field(form_, "moviefiles_"));
-            Assert.Null(Field(form_, "pngfiles_"));
+            Assert.Equal("/videos/clip.mp4", Field(form_, "moviefile_"));
+            Assert.Null(Field(form_, "imagefiles_"));
 
             Call("FormMain_DragDrop", form_, Drop(dir));
-            Assert.Null(Field(form_, "moviefiles_"));
+            Assert.Null(Field(form_, "moviefile_"));
             Directory.Delete(dir, true);
         }
 
