@@ -109,8 +109,7 @@ namespace TorleZo {
             // Sorting is ordinal and ignores case, so numbers must be zero-padded to keep frame
             // order: "10.png" sorts before "2.png".
             string[] files = System.IO.Directory.GetFiles(dir);
-            StringComparer c = StringComparer.OrdinalIgnoreCase;
-            Array.Sort(files, c);
+            Array.Sort(files, StringComparer.OrdinalIgnoreCase);
             // The list is rebuilt on each drop and replaces an earlier movie. An empty list still
             // enables Start, and the conversion then has no input.
             moviefile_ = null;
